@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Amnesia
+{
+    /// <summary>
+    /// The objects of one outfit.
+    /// </summary>
+    [System.Serializable]
+    public class GameObjectList
+    {
+        public GameObject[] outfit;
+    }
+}
