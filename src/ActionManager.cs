@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Application = UnityEngine.Application;
-using Color = UnityEngine.Color;
-using Debug = UnityEngine.Debug;
-using Input = UnityEngine.Input;
 
 namespace Amnesia
 {

@@ -193,12 +193,6 @@ namespace UnityEngine
     {
         public HeaderAttribute(string header) { }
     }
-
-    public class Application { }
-
-    public struct Color { }
-
-    public class Input { }
 }
 
 namespace UnityEngine.UI
