@@ -172,7 +172,7 @@ namespace Amnesia
                         _actorManager.ClockSet(int.Parse(action.listParameter[0]), int.Parse(action.listParameter[1]));
                         break;
                     case "ClockAnima":
-                        _actorManager.AnimationClock(action.listParameter[0] == "On" ? true : false);
+                        _actorManager.AnimationClock(action.listParameter[0] == "On");
                         break;
                     case "ShowChoiceser":
                         _storyManager.ShowChoiceser();
@@ -232,8 +232,7 @@ namespace Amnesia
         private void AddRemoveClothes(string typeClothe, string add)
         {
             // Only "On" means add; any other value removes.
-            bool a = add == "On" ? true : false;
-            _actorManager.AddRemoveClothes(typeClothe,a);
+            _actorManager.AddRemoveClothes(typeClothe, add == "On");
         }
         private void ChangeClothesOther(string typeClothe, string actor)
         {
