@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -248,9 +247,5 @@ namespace Amnesia
             GlobalVariables.strAnimActor = anima;
             _actorManager.AnimationActorCurrActor();
         }
-
-
-
-        private static Dictionary<string, int> da;
     }
 }
