@@ -61,9 +61,9 @@ namespace Amnesia
                 {
                     case "6":
                         // Objects that conflict with outfit 6 are hidden before it is shown.
-                        foreach (GameObject TravellersDisable in coatRemoveObjects)
+                        foreach (GameObject item in coatRemoveObjects)
                         {
-                            TravellersDisable.SetActive(false);
+                            item.SetActive(false);
                         }
 
                         int cId = int.Parse(id);
