@@ -174,7 +174,7 @@ namespace Amnesia
                         _actorManager.AnimationClock(action.listParameter[0] == "On");
                         break;
                     case "ShowChoiceser":
-                        _storyManager.ShowChoiceser();
+                        _storyManager.ShowChoices();
                         break;
                     // Unknown function names are only logged as errors, so a misspelled step name
                     // is skipped silently in play.

@@ -15,7 +15,7 @@ namespace Amnesia
         public void UnconsciousAnimation() { Show("UnconsciousAnimation"); }
         public void MomentAnimation() { Show("MomentAnimation"); }
         public void MomentAnimationShare() { Show("MomentAnimationShare"); }
-        public void ShowChoiceser() { Show("Choices"); }
+        public void ShowChoices() { Show("Choices"); }
         public void MomentAnimationStay(string isOn) { Show("MomentAnimationStay", isOn); }
         public void Sentinel(string isOn) { Show("Sentinel", isOn); }
         public void ShowItem(string item, string isOn) { Show("Items/" + item, isOn); }
